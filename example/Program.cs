@@ -11,17 +11,11 @@ Frame (none);
 string line;
 while (!Ended () && (line = Console.ReadLine ()) != null) {
 	string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-	int frames = 1;
-	int first = words.Length > 0 && int.TryParse (words[0], out frames) ? 1 : 0;
-	if (first == 0) {
-		frames = 1;
-	}
+	int frames = words.Length > 0 && int.TryParse (words[0], out int count) ? count : 1;
 	List<KeyCode> keys = new List<KeyCode> ();
-	foreach (string word in words[first..]) {
+	foreach (string word in words) {
 		if (Enum.TryParse (word, out KeyCode key) && Enum.IsDefined (key)) {
 			keys.Add (key);
-		} else {
-			Console.WriteLine ("not a key: " + word + " (keys: " + string.Join (", ", Enum.GetNames<KeyCode> ()) + ")");
 		}
 	}
 	for (int i = 0; i < frames && !Ended (); i++) {

@@ -190,7 +190,6 @@ public class RoomTests {
 	public void EscapeQuits () {
 		Play play = new Play ();
 		Assert.False (Application.quitCalled);
-		play.Returns (0);
 		play.Frames (1, KeyCode.Escape);
 		Assert.True (Application.quitCalled);
 	}

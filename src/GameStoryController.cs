@@ -37,6 +37,8 @@ public class GameStoryController : MonoBehaviour {
 	/// Set after the last spiderwolf line is dismissed.
 	/// </summary>
 	private bool talkedtospiderwolf = false;
+	//The running spiderwolf dialogue, so that it can be stopped
+	private IEnumerator spiderwolfDialogue;
 
 	//Key object
 	public GameObject key;
@@ -88,7 +90,7 @@ public class GameStoryController : MonoBehaviour {
 		StartCoroutine (DialogueSkull ());
 		StartCoroutine (DialogueSwordShield ());
 		StartCoroutine (DialogueKey ());
-		StartCoroutine (DialogueSpiderWolf ());
+		StartCoroutine (spiderwolfDialogue = DialogueSpiderWolf ());
 		StartCoroutine (DialogueZombie ());
 		StartCoroutine (GameChronology ());
 	}
@@ -941,7 +943,7 @@ public class GameStoryController : MonoBehaviour {
 		yield return new WaitForSeconds (0.2f);
 		// Restarts itself after 0.2 seconds, so the spiderwolf can be talked to again.
 		// talkedtospiderwolf stays true.
-		StartCoroutine (DialogueSpiderWolf ());
+		StartCoroutine (spiderwolfDialogue = DialogueSpiderWolf ());
 	}
 
 	public IEnumerator BossDialogue1() {
@@ -1115,7 +1117,7 @@ public class GameStoryController : MonoBehaviour {
 			yield return null;
 		}
 		//stop the spiderwolf dialogue so it doesn't pop up in the next scene
-		StopCoroutine(DialogueSpiderWolf());
+		StopCoroutine(spiderwolfDialogue);
 		yield return new WaitForSeconds(0.25f);
 		//go to the fight scene
 		Application.LoadLevel("FightScreen");

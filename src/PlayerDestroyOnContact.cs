@@ -26,6 +26,10 @@ public class PlayerDestroyOnContact : MonoBehaviour {
 
 	void OnTriggerStay2D(Collider2D other){
 		collided = other.gameObject;
+		//Only what is drawn is sorted against her
+		if (collided.GetComponent<SpriteRenderer> () == null) {
+			return;
+		}
 		float height = GetComponent<Renderer>().bounds.extents.y;
 		float oheight = collided.GetComponent<Renderer> ().bounds.extents.y;
 

@@ -184,6 +184,12 @@ public class RoomTests {
 			Assert.Equal (order, sprite.sortingOrder);
 			Assert.Equal (2, other.GetComponent<SpriteRenderer> ().sortingOrder);
 		}
+		// A trigger with nothing drawn is touched but not sorted against
+		GameObject zone = new GameObject ("zone");
+		zone.AddComponent<BoxCollider2D> ();
+		play.Princess.position = new Vector3 (0, 0);
+		play.Frames (2);
+		Assert.Equal (zone, play.story.princess.GetComponent<PlayerDestroyOnContact> ().collided);
 	}
 
 	[Fact]

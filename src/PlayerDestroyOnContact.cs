@@ -33,7 +33,7 @@ public class PlayerDestroyOnContact : MonoBehaviour {
 		float height = GetComponent<Renderer>().bounds.extents.y;
 		float oheight = collided.GetComponent<Renderer> ().bounds.extents.y;
 
-		Vector3 opos = collided.gameObject.transform.position;
+		Vector3 opos = collided.transform.position;
 		opos.y -= oheight;
 
 		Vector3 pos = this.transform.position;
@@ -44,7 +44,7 @@ public class PlayerDestroyOnContact : MonoBehaviour {
 		// Both reset to 2 every frame, so the player gets 3 (in front) when the other's base is
 		// higher on screen, 1 (behind) when lower, 2 on a tie.
 		sprite.sortingOrder = 2;
-		collided.gameObject.GetComponent<SpriteRenderer> ().sortingOrder = 2;
+		collided.GetComponent<SpriteRenderer> ().sortingOrder = 2;
 		if (diff.y > 0) {
 			sprite.sortingOrder += 1;
 		} else if (diff.y < 0) {

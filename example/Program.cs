@@ -25,8 +25,8 @@ while (!Ended () && (line = Console.ReadLine ()) != null) {
 		Frame (none);
 	}
 }
-if (Application.loadedLevel != null) {
-	Console.WriteLine ("level loaded: " + Application.loadedLevel);
+if (Application.loadedLevelName != null) {
+	Console.WriteLine ("level loaded: " + Application.loadedLevelName);
 }
 
 // One frame of 1/30 s; prints the dialogue box's text whenever it changes to something not empty.
@@ -40,4 +40,4 @@ void Frame (KeyCode[] keys) {
 	}
 }
 
-bool Ended () => Application.quitCalled || Application.loadedLevel != null;
+bool Ended () => Application.quitCalled || Application.loadedLevelName != null;

@@ -29,7 +29,7 @@ namespace UnityEngine {
 			frame = 0;
 			Input.held = new HashSet<KeyCode> ();
 			Application.quitCalled = false;
-			Application.loadedLevel = null;
+			Application.loadedLevelName = null;
 		}
 
 		public static void Frame (float deltaTime, IEnumerable<KeyCode> keys) {

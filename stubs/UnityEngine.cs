@@ -195,14 +195,14 @@ namespace UnityEngine {
 	// Quit and LoadLevel only record what was asked; the host reads it and ends the play.
 	public static class Application {
 		public static bool quitCalled { get; internal set; }
-		public static string loadedLevel { get; internal set; }
+		public static string loadedLevelName { get; internal set; }
 
 		public static void Quit () {
 			quitCalled = true;
 		}
 
 		public static void LoadLevel (string name) {
-			loadedLevel = name;
+			loadedLevelName = name;
 		}
 	}
 }

@@ -150,9 +150,9 @@ public class RoomTests {
 		play.WalkTo (story.bgwdoor);
 		Assert.True (story.princess == null);
 		play.Frames (5);
-		Assert.Null (Application.loadedLevel);
+		Assert.Null (Application.loadedLevelName);
 		play.Frames (5);
-		Assert.Equal ("FightScreen", Application.loadedLevel);
+		Assert.Equal ("FightScreen", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -211,6 +211,6 @@ public class RoomTests {
 		play.WalkTo (play.story.bgwdoor);
 		Assert.True (play.story.princess != null);
 		play.Frames (30);
-		Assert.Null (Application.loadedLevel);
+		Assert.Null (Application.loadedLevelName);
 	}
 }
